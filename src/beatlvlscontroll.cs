@@ -51,12 +51,10 @@ public class beatlvlscontroll : MonoBehaviour
         {
             won = true;
         }
-        // win() runs every frame after the timer reaches time, because won is set again; one_winad
-        // limits the interstitial to one showing.
+        // win() runs every frame once won is set; one_winad limits the interstitial to one showing.
         if (won == true)
         {
             win();
-            won = false;
         }
         if (lost == true)
         {

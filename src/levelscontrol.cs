@@ -87,8 +87,8 @@ public class levelscontrol : MonoBehaviour
 
         if(exlife)
         {
-            // Pauses the game while the extra-life offer is shown. contenue sets timeScale back to
-            // 1.
+            // Pauses the game while the extra-life offer is shown. contenue and wad set timeScale
+            // back to 1.
             Time.timeScale = 0f;
             extra_life.SetActive(true);
         }
@@ -118,6 +118,7 @@ public class levelscontrol : MonoBehaviour
 
         one_extra = false;
         exlife = false;
+        Time.timeScale = 1f;
         extra_life.SetActive(false);
     }
     public void start()
@@ -167,7 +168,7 @@ public class levelscontrol : MonoBehaviour
         PlayerPrefs.SetInt("lvl", 0);
         PlayerPrefs.SetInt("maxlvl", 0);
         PlayerPrefs.SetInt("point", 0);
-        PlayerPrefs.SetInt("balls", 0);
+        PlayerPrefs.SetInt("ball", 0);
         PlayerPrefs.SetInt("2", 0);
         PlayerPrefs.SetInt("3", 0);
         PlayerPrefs.SetInt("4", 0);
