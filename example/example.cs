@@ -70,10 +70,12 @@ public static class example
         intersttialad ad = interstitial();
         adsmanager am = ad.gameObject.AddComponent<adsmanager>();
         ad.gameObject.AddComponent<bannerad>();
+        // The player comes before the object tagged "can", so a death shows its panel in the same frame.
+        GameObject menu = panel("menu", true), controls = panel("controls", false);
+        playercontroll pc = runner(n => on(controls));
         GameObject can = new GameObject("can") { tag = "can" };
         can.AddComponent<hardnesscontroll>().inspeed = 10;
         levelscontrol lc = can.AddComponent<levelscontrol>();
-        GameObject menu = panel("menu", true), controls = panel("controls", false);
         lc.lvls = canvas.AddComponent<Dropdown>();
         seen.Add(() => "levels " + string.Join(",", lc.lvls.options));
         lc.tt = text("level");
@@ -88,8 +90,6 @@ public static class example
         lc.reqq = ad;
         lc.playercon = controls;
         am.contenue = panel("continue", false);
-
-        playercontroll pc = runner(n => on(controls));
         player p = pc.gameObject.AddComponent<player>();
         p.pc = pc;
         p.ex = ex;
@@ -196,6 +196,7 @@ public static class example
     {
         begin();
         intersttialad ad = interstitial();
+        playercontroll pc = runner(null);
         GameObject can = new GameObject("stage") { tag = "can" };
         hardnesscontroll hc = can.AddComponent<hardnesscontroll>();
         hc.beat = true;
@@ -215,8 +216,6 @@ public static class example
         blc.winad = ad;
         blc.music = ad.music;
         GameObject go = panel("start", true);
-
-        playercontroll pc = runner(null);
         beatlayer bp = pc.gameObject.AddComponent<beatlayer>();
         bp.pc = pc;
         bp.ex = ex;
