@@ -160,7 +160,7 @@ namespace UnityEngine
             destroyed.Clear();
         }
 
-        public static void Clear()
+        internal static void Clear()
         {
             objects.Clear();
             destroyed.Clear();
