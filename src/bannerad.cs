@@ -3,9 +3,16 @@ using GoogleMobileAds.Api;
 
 public class bannerad : MonoBehaviour
 {
+    BannerView bannerView;
+
     // Use this for initialization
     void Start () {
         showBannerAd();
+    }
+
+    // The banner goes with its scene, so a scene loaded again shows one banner.
+    void OnDestroy () {
+        bannerView.Destroy();
     }
 
 	private void showBannerAd()
@@ -22,7 +29,7 @@ public class bannerad : MonoBehaviour
         #endif
 
         AdRequest request = new AdRequest.Builder().Build();
-        BannerView bannerView = new BannerView(add, AdSize.SmartBanner, AdPosition.Bottom);
+        bannerView = new BannerView(add, AdSize.SmartBanner, AdPosition.Bottom);
         bannerView.LoadAd(request);
     }
 }

@@ -38,6 +38,11 @@ public class intersttialad : MonoBehaviour
 		#endif
 
         string interstitialAdUnit2 = interstitialAdUnit;
+		// The ad requested before is released, as is the last one when the scene goes.
+		if (interstitial != null)
+		{
+			interstitial.Destroy();
+		}
         interstitial = new InterstitialAd (interstitialAdUnit2);
 
 		AdRequest request = new AdRequest.Builder ().Build ();
@@ -55,6 +60,14 @@ public class intersttialad : MonoBehaviour
 		music.UnPause();
 
 
+	}
+
+	void OnDestroy()
+	{
+		if (interstitial != null)
+		{
+			interstitial.Destroy();
+		}
 	}
 
 }

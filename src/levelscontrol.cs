@@ -154,9 +154,8 @@ public class levelscontrol : MonoBehaviour
         lvls.ClearOptions();
         List<string> options = new List<string>();
 
-        // Rebuilt from the current maxlvl, so the list matches whatever was unlocked before this
-        // call.
-        for (int i = -1; i < PlayerPrefs.GetInt("maxlvl"); i++)
+        // Rebuilt up to the level just reached, since Update raises maxlvl only on the next frame.
+        for (int i = -1; i < System.Math.Max(PlayerPrefs.GetInt("maxlvl"), PlayerPrefs.GetInt("lvl")); i++)
         {
             option = (i + 2).ToString();
             options.Add(option);

@@ -33,6 +33,7 @@ namespace GoogleMobileAds.Api
         readonly AdPosition position;
         public BannerView(string adUnitId, AdSize size, AdPosition position) { this.position = position; }
         public void LoadAd(AdRequest request) { Console.WriteLine("(a banner ad shows at the " + position.ToString().ToLower() + ")"); }
+        public void Destroy() { Console.WriteLine("(the banner ad is removed)"); }
     }
 
     public class InterstitialAd
@@ -42,6 +43,8 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) { loaded = true; }
         public bool IsLoaded() => loaded;
+        // A released ad no longer shows.
+        public void Destroy() { loaded = false; }
         // The shown ad closes on the next frame.
         public void Show()
         {

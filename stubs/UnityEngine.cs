@@ -160,8 +160,10 @@ namespace UnityEngine
             destroyed.Clear();
         }
 
+        // The loaded scene's objects go: OnDestroy on each script first.
         internal static void Clear()
         {
+            foreach (MonoBehaviour b in Behaviours()) Call(b, "OnDestroy");
             objects.Clear();
             destroyed.Clear();
             touching.Clear();

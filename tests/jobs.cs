@@ -142,7 +142,7 @@ public class jobs
         for (int f = 0; f < 2000 && !lc.victory.activeSelf; f++) Engine.Frame();
         Assert.False(music.isPlaying);
         Assert.Equal(1, said("(an interstitial ad shows)"));
-        Assert.Contains("levels 1 | level 2 | next 3 | points 1", example.tap("wait 0.1"));
+        Assert.Contains("levels 1,2 | level 2 | next 3 | points 1", example.tap("wait 0.1"));
         Assert.True(music.isPlaying);
         Assert.False(lc.playercon.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("maxlvl"));
