@@ -15,12 +15,12 @@ public class hardnesscontroll : MonoBehaviour
             // level 60 gives inspeed + 10.7.
             if (lvl <= 50)
             {
-                speed = inspeed + (lvl * ((float)0.2));
+                speed = inspeed + (lvl * 0.2f);
             }
 
             if (lvl > 50)
             {
-                speed = inspeed + 10 + ((lvl - 50) * ((float)0.07));
+                speed = inspeed + 10 + ((lvl - 50) * 0.07f);
             }
         }
     }
