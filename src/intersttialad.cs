@@ -37,18 +37,17 @@ public class intersttialad : MonoBehaviour
 		interstitialAdUnit = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 		#endif
 
-        string interstitialAdUnit2 = interstitialAdUnit;
 		// The ad requested before is released, as is the last one when the scene goes.
 		if (interstitial != null)
 		{
 			interstitial.Destroy();
 		}
-        interstitial = new InterstitialAd (interstitialAdUnit2);
+        interstitial = new InterstitialAd (interstitialAdUnit);
 
 		AdRequest request = new AdRequest.Builder ().Build ();
 
 
-		interstitial.OnAdClosed += new System.EventHandler<System.EventArgs>(Interstitial_OnAdClosed);
+		interstitial.OnAdClosed += Interstitial_OnAdClosed;
 		interstitial.LoadAd (request);
 
 		Debug.Log ("AD LOADED XXX");
