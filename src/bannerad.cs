@@ -17,19 +17,19 @@ public class bannerad : MonoBehaviour
 
 	private void showBannerAd()
     {
-        string add;
+        string adUnit;
         #if UNITY_ANDROID
 
-        add = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+        adUnit = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 
         #else
 
-        add = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+        adUnit = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 
         #endif
 
         AdRequest request = new AdRequest.Builder().Build();
-        bannerView = new BannerView(add, AdSize.SmartBanner, AdPosition.Bottom);
+        bannerView = new BannerView(adUnit, AdSize.SmartBanner, AdPosition.Bottom);
         bannerView.LoadAd(request);
     }
 }
