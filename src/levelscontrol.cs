@@ -9,7 +9,6 @@ using UnityEngine.UI;
 public class levelscontrol : MonoBehaviour
 {
     public Dropdown lvls;
-    private string option;
     public bool won;
     public bool exlife;
     public GameObject extra_life;
@@ -39,8 +38,7 @@ public class levelscontrol : MonoBehaviour
         // Fills the dropdown with "1" to "maxlvl + 1". For example, maxlvl 2 gives "1","2","3".
         for(int i = -1; i < PlayerPrefs.GetInt("maxlvl"); i++)
         {
-            option = (i + 2).ToString();
-            options.Add(option);
+            options.Add((i + 2).ToString());
         }
         lvls.AddOptions(options);
     }
@@ -157,8 +155,7 @@ public class levelscontrol : MonoBehaviour
         // Rebuilt up to the level just reached, since Update raises maxlvl only on the next frame.
         for (int i = -1; i < System.Math.Max(PlayerPrefs.GetInt("maxlvl"), PlayerPrefs.GetInt("lvl")); i++)
         {
-            option = (i + 2).ToString();
-            options.Add(option);
+            options.Add((i + 2).ToString());
         }
         lvls.AddOptions(options);
     }
