@@ -1,5 +1,5 @@
-// One test a job of ../shared/jobs.md, through the example's scenes and taps, then the rules the
-// jobs rest on.
+// One test for each thing the game does, through the example's scenes and taps, then the rules
+// those rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,14 +8,14 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class jobs
+public class gametests
 {
     readonly StringWriter output = new StringWriter();
     // Three hits bring the offer, declining it kills the player.
     static readonly string[] dies = { "start", "wait 12", "nothanks" };
     static readonly string[] stagedies = { "start", "wait 11", "nothanks" };
 
-    public jobs()
+    public gametests()
     {
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
